@@ -25,6 +25,7 @@ public static class Ego
 		static bool isFinishLevel = false;
 		static bool isReadyLevel = false;
 		static bool isCameraFocus = false;
+		public enum TipTime { TIME_SHORT }
 
 		public static void Init ()
 		{

@@ -75,7 +75,7 @@ public static class EgoTool
 		Application.OpenURL(url);
 	}
 
-	public static string FixZero(int num, int zeroNum){
+	public static string FixZero(this int num, int zeroNum){
 		string numStr = num.ToString();
 		int addLen = zeroNum-numStr.Length;
 		for(int i=0;i<addLen; i++){
