@@ -194,7 +194,7 @@ public class LevelScore : MonoBehaviour {
 	
 	
 	//判断本次消耗时间是否突破限制
-	private void CountDown(int time){
+	private void CountDown(float time){
 		UpdateTime ();
 	}
 	

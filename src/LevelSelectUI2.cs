@@ -29,8 +29,12 @@ public class LevelSelectUI2 : MonoBehaviour {
 	}
 	
 	void NextChapter(){
+		OnChapterSelect(curChapter+1);
+		UpdateInfo ();
 	}
 	void PreChapter(){
+		OnChapterSelect(curChapter-1);
+		UpdateInfo ();
 	}
 	
 	private void OnChapterSelect(int chapter){
@@ -55,7 +59,7 @@ public class LevelSelectUI2 : MonoBehaviour {
 	}
 	
 	private void UpdateBtnState(int state , GameObject btn){
-		if (EgoTool.BitCheck (state, ChapterState.NotOpened)) {
+		if (state == ChapterState.NotOpened) {
 			btn.SetActive(false);
 		}else{
 			btn.SetActive(true);
