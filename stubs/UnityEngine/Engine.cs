@@ -292,6 +292,7 @@ namespace UnityEngine {
 		internal static void ActiveChanged (GameObject go, bool active) {
 			if (loading) return;
 			foreach (GameObject g in ActiveTree (go).ToList ()) {
+				if (g.activeInHierarchy != active) continue;
 				foreach (Component c in g.components.ToList ()) {
 					if (active) Wake (c);
 					else if (c is Behaviour && c.awoken && ((Behaviour)c).enabled) Call (c, "OnDisable");
