@@ -283,9 +283,152 @@ public static class Scenes {
 		goal.AddComponent<Animator> ();
 		Box (goal, 1, 2, true);
 		goal.AddComponent<GoalTarget> ();
+		Enemies (level);
+		Switches (level);
+		Platforms (level);
 		GameObject camera = Make ("Main Camera", null, 0, 0);
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera> ();
 		camera.AddComponent<CameraFollow> ();
+		ParallaxScroll parallax = Make<ParallaxScroll> ("Parallax", level);
+		parallax.offset = 5;
+		SpriteRenderer background = Make<SpriteRenderer> ("Background", parallax.gameObject);
+		SpriteRenderer foreground = Make<SpriteRenderer> ("Foreground", parallax.gameObject);
+		background.sprite = Art ("background");
+		foreground.sprite = Art ("foreground");
+		parallax.background = background;
+		parallax.foreground = foreground;
+		UIViewport viewport = Make<UIViewport> ("MapCamera", level);
+		viewport.topLeft = Make ("ViewTopLeft", level, -4, 2).transform;
+		viewport.bottomRight = Make ("ViewBottomRight", level, 4, -2).transform;
+	}
+
+	static GameObject Solid (string name, GameObject parent, float x, float y, float width, float height, string layer = "Ground") {
+		GameObject go = Make (name, parent, x, y);
+		go.layer = LayerMask.NameToLayer (layer);
+		Box (go, width, height);
+		return go;
+	}
+
+	static Door Door (string name, GameObject level, float x) {
+		GameObject go = Solid (name, level, x, 1, 1, 2);
+		go.AddComponent<Animator> ();
+		Door door = go.AddComponent<Door> ();
+		door.lockAudio = Sound ("door_lock");
+		door.doorOpen = Sound ("door_open");
+		door.doorClose = Sound ("door_close");
+		return door;
+	}
+
+	static void Enemies (GameObject level) {
+		GameObject enemy = Make ("Enemy", level, 25, 0.5f);
+		Box (enemy, 1, 1, true);
+		enemy.AddComponent<SpriteRenderer> ();
+		enemy.AddComponent<MovieClip> ().folderName = "Enemy";
+		enemy.AddComponent<TweenDisAppear> ();
+		enemy.AddComponent<EnableChildren> ();
+		NormalEnemy normal = enemy.AddComponent<NormalEnemy> ();
+		normal.treadTime = 2;
+		normal.treadColor = new[]{ Color.white, new Color (1, 0.5f, 0), Color.red };
+		normal.reverseTurn = true;
+		normal.triggers = new TriggerObject[]{ Door ("Door2", level, 28) };
+		normal.clip = Sound ("stomp");
+		TransformByLoop patrol = enemy.AddComponent<TransformByLoop> ();
+		patrol.targetTransform = Make ("EnemyEnd", level, 22, 0.5f).transform;
+		patrol.originalPos = 0;
+		patrol.delayWhenArriveMax = patrol.delayWhenArriveMin = 1;
+		Box (Make<EnemyArea> ("EnemyArea", enemy, 0, 0.5f).gameObject, 1, 0.2f, true);
+		Box (Make<Enemy> ("Hurt", enemy).gameObject, 0.8f, 0.8f, true);
+		enemy.transform.FindChild ("Hurt").GetComponent<Enemy> ().autoFlip = true;
+
+		GameObject caterpillar = Make ("Caterpillar", level, 35, 0.5f);
+		caterpillar.AddComponent<Animator> ();
+		Box (caterpillar, 1, 0.5f, true);
+		caterpillar.AddComponent<Caterpillar> ().clip = Sound ("stomp");
+		Box (Make<EnemyBeKilled> ("Head", caterpillar, 0, 0.4f).gameObject, 1, 0.2f, true);
+	}
+
+	static void Switches (GameObject level) {
+		GameObject wall = Solid ("Wall", level, 55, 1, 0.5f, 2);
+		wall.AddComponent<SpriteRenderer> ();
+		wall.AddComponent<DisableEffect> ().col = wall.GetComponent<Collider2D> ();
+		GameObject switcher = Make ("Switch", level, 45, 0.1f);
+		switcher.AddComponent<SpriteRenderer> ().sprite = Art ("switch_release");
+		Box (switcher, 1, 0.2f, true);
+		Switcher press = switcher.AddComponent<Switcher> ();
+		press.release = Art ("switch_release");
+		press.pressed = Art ("switch_pressed");
+		press.resetTime = 2;
+		press.triggers = new TriggerObject[]{ Door ("Door", level, 47) };
+		press.delayTriggers = new TriggerObject[]{ wall.GetComponent<DisableEffect> () };
+		press.triggerDelay = 0.5f;
+		press.pressAudio = Sound ("press");
+		press.tickSlow = Sound ("tick_slow");
+		press.tickFast = Sound ("tick_fast");
+		press.tickTimeOut = Sound ("tick_timeout");
+
+		GameObject bonus = Make ("Bonus", level, 52, 3);
+		Sprite ("Gem1", bonus, "jewel");
+		Sprite ("Gem2", bonus, "jewel");
+		CameraFocusChange focus = Make<CameraFocusChange> ("Focus", level);
+		focus.target = Make ("FocusPoint", level, 60, 3);
+		focus.resetTime = 2;
+		TriggerArea area = Make<TriggerArea> ("TriggerArea", level, 50, 1);
+		Box (area.gameObject, 1, 2, true);
+		area.turnOns = area.turnOffs = new TriggerObject[]{ bonus.AddComponent<EnableChildren> (), wall.GetComponent<DisableEffect> (), focus };
+		area.closeTime = 3;
+
+		GameObject fan = Make ("Fan", level, 57, 3);
+		fan.AddComponent<Animator> ();
+		AnimationLoop loop = fan.AddComponent<AnimationLoop> ();
+		loop.delayWhenClose = 1;
+		loop.openClip = Sound ("platform");
+	}
+
+	static void Platforms (GameObject level) {
+		TransformByLoop lift = Solid ("Lift", level, 60, 2, 2, 0.5f).AddComponent<TransformByLoop> ();
+		lift.targetTransform = Make ("LiftEnd", level, 60, 5).transform;
+		lift.originalPos = 0;
+		lift.moveRatioMax = lift.moveRatioMin = 0.05f;
+		lift.delayWhenArriveMax = lift.delayWhenArriveMin = 1;
+		EgoTweenPosition slider = Solid ("Slider", level, 70, 2, 2, 0.5f).AddComponent<EgoTweenPosition> ();
+		slider.startPos = new Vector3 (70, 2, 0);
+		slider.targetPos = new Vector3 (74, 2, 0);
+		slider.duration = 2;
+		slider.style = EgoTweenPosition.PlayStyle.PingPong;
+		GameObject block = Solid ("FallingBlock", level, 80, 1, 2, 1);
+		block.AddComponent<Rigidbody2D> ().isKinematic = true;
+		block.AddComponent<FallObject> ().fallClip = Sound ("fall");
+		Solid ("Elevator", level, 85, 1, 2, 0.5f).AddComponent<FallAndRaise> ();
+		GameObject crack = Solid ("Crack", level, 90, 1, 2, 0.5f);
+		Crack cracking = crack.AddComponent<Crack> ();
+		cracking.crackTime = 1;
+		cracking.fallSnd = Sound ("crack");
+		Shake shake = Make<Shake> ("Shake", crack);
+		shake.shakeSnd = Sound ("shake");
+		shake.enabled = false;
+		Make<SpriteRenderer> ("Pieces", crack).gameObject.AddComponent<TweenDisAppear> ();
+		GameObject spring = Make ("Spring", level, 95, 0.25f);
+		spring.AddComponent<Animator> ();
+		Box (spring, 1, 0.5f, true);
+		spring.AddComponent<Spring> ().push = Sound ("spring");
+		Solid ("OneWay", level, 100, 2, 3, 0.2f).AddComponent<BottomTrigger> ();
+		GameObject band = Solid ("Band", level, 110, 1, 4, 0.5f, "Band");
+		band.tag = "Band";
+		GameObject crate = Make ("Crate", level, 110, 1.75f);
+		Box (crate, 1, 1);
+		crate.AddComponent<Rigidbody2D> ();
+		crate.AddComponent<Box> ();
+		crate.AddComponent<CheckGoWith> ();
+		Make ("GroundCheck", crate, 0, -0.5f);
+		GameObject barrel = Make ("Barrel", level, 115, 0.5f);
+		Box (barrel, 1, 1);
+		barrel.AddComponent<Box> ();
+		barrel.AddComponent<CheckDestroy> ();
+		GameObject saw = Make ("Saw", level, 120, 2);
+		Box (saw, 1, 1, true);
+		saw.AddComponent<RotateAround> ();
+		saw.AddComponent<Enemy> ();
+		Make<PlayAudioWhenVisible> ("Waterfall", level, 125, 2).clip = Sound ("platform");
 	}
 }

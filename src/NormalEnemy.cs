@@ -42,9 +42,9 @@ public class NormalEnemy : TriggerObject {
 	public override void ResetState(){
 		base.ResetState ();
 		this.enabled = true;
-		SetHurtAreaEnable (true);
 		gameObject.SetActive (true);
 		SetAlive ();
+		SetHurtAreaEnable (true);
 	}
 
 	/// <summary>

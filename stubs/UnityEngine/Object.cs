@@ -288,6 +288,10 @@ namespace UnityEngine {
 			mRotation += eulers;
 		}
 
+		internal override string Describe () {
+			return mRotation.z == 0 ? null : "rotation " + (mRotation.z % 360).ToString ("0.#");
+		}
+
 		public IEnumerator GetEnumerator () {
 			return children.ToList ().GetEnumerator ();
 		}
