@@ -74,4 +74,111 @@ public class RulesTest : EngineTest {
 		Assert.Equal ("Tom got 3 stars", Ego.Localize ("win", "Tom", 3));
 		Assert.Equal ("missing [#1#]", Ego.Localize ("missing [#1#]"));
 	}
+
+	static T Sleeping<T> (string name) where T : Component {
+		GameObject go = new GameObject (name);
+		go.SetActive (false);
+		go.AddComponent<SpriteRenderer> ();
+		return go.AddComponent<T> ();
+	}
+
+	[Fact]
+	public void TriggerControllDelaysIgnoresRepeatsCancelsAndClosesItself () {
+		Door door = Add<Door> ("Door");
+		door.gameObject.AddComponent<Animator> ();
+		TriggerControll control = new GameObject ("Control").AddComponent<TriggerControll> ();
+		control.turnOns = control.turnOffs = new TriggerObject[]{ door };
+		control.turnOnDelay = 0.5f;
+		control.turnOffDelay = 0.3f;
+		Engine.Frame ();
+		control.TurnOn ();
+		Engine.Wait (0.3f);
+		control.TurnOn ();
+		Engine.Wait (0.22f);
+		Assert.Equal (true, door.GetComponent<Animator> ().values ["isOpen"]);
+		control.TurnOff ();
+		Engine.Wait (0.2f);
+		Assert.Equal (true, door.GetComponent<Animator> ().values ["isOpen"]);
+		Engine.Wait (0.12f);
+		Assert.Equal (false, door.GetComponent<Animator> ().values ["isOpen"]);
+		control.TurnOn ();
+		control.TurnOff ();
+		Engine.Wait (1);
+		Assert.Equal (false, door.GetComponent<Animator> ().values ["isOpen"]);
+		control.closeTime = 1;
+		control.TurnOn ();
+		Engine.Wait (0.52f);
+		Assert.Equal (true, door.GetComponent<Animator> ().values ["isOpen"]);
+		Engine.Wait (1.32f);
+		Assert.Equal (false, door.GetComponent<Animator> ().values ["isOpen"]);
+	}
+
+	[Fact]
+	public void SwitcherTicksFasterInTheSecondHalfAndOnlyPastOneSecond () {
+		Switcher press = Sleeping<Switcher> ("Switch");
+		press.gameObject.AddComponent<BoxCollider2D> ().isTrigger = true;
+		press.resetTime = 4;
+		press.triggers = press.delayTriggers = new TriggerObject[0];
+		press.tickSlow = new AudioClip { name = "slow" };
+		press.tickFast = new AudioClip { name = "fast" };
+		press.tickTimeOut = new AudioClip { name = "out" };
+		press.gameObject.SetActive (true);
+		Add<Rigidbody2D> ("Player", "Player");
+		Engine.Frame ();
+		Engine.Hit ("Switch", "Player");
+		Engine.Leave ("Switch", "Player");
+		Engine.Wait (1.9f);
+		Assert.Equal (3, Engine.Lines.FindAll (l => l == "[audio] slow 1").Count);
+		Assert.DoesNotContain ("[audio] fast 1", Engine.Lines);
+		Engine.Wait (2.2f);
+		Assert.Equal (3, Engine.Lines.FindAll (l => l == "[audio] slow 1").Count);
+		Assert.Equal (5, Engine.Lines.FindAll (l => l == "[audio] fast 1").Count);
+		Assert.Contains ("[audio] out 1", Engine.Lines);
+
+		Engine.Lines.Clear ();
+		press.resetTime = 1;
+		Engine.Hit ("Switch", "Player");
+		Engine.Leave ("Switch", "Player");
+		Engine.Wait (1.5f);
+		Assert.Empty (Engine.Lines);
+	}
+
+	[Fact]
+	public void MovieClipLoopsOrHoldsItsLastFrame () {
+		MovieClip loop = Sleeping<MovieClip> ("Loop");
+		MovieClip once = Sleeping<MovieClip> ("Once");
+		MovieClip back = Sleeping<MovieClip> ("Back");
+		foreach (MovieClip clip in new[]{ loop, once, back }) {
+			clip.folderName = "Enemy";
+			clip.delay = 0.1f;
+			clip.isLoop = clip == loop;
+			clip.isReverse = clip == back;
+			clip.gameObject.SetActive (true);
+		}
+		Engine.Wait (0.31f);
+		Assert.Equal ("walk3", loop.GetComponent<SpriteRenderer> ().sprite.name);
+		Assert.Equal ("walk3", back.GetComponent<SpriteRenderer> ().sprite.name);
+		Assert.False (back.IsPlaying);
+		Engine.Wait (0.1f);
+		Assert.Equal ("walk0", loop.GetComponent<SpriteRenderer> ().sprite.name);
+		Assert.Equal ("walk3", once.GetComponent<SpriteRenderer> ().sprite.name);
+		Assert.True (loop.IsPlaying);
+		Assert.False (once.IsPlaying);
+	}
+
+	[Fact]
+	public void EgoTweenPositionPingPongSwapsEndsEachLeg () {
+		EgoTweenPosition tween = Sleeping<EgoTweenPosition> ("Slider");
+		tween.targetPos = new Vector3 (4, 0, 0);
+		tween.style = EgoTweenPosition.PlayStyle.PingPong;
+		tween.gameObject.SetActive (true);
+		Engine.Wait (0.5f);
+		Assert.InRange (tween.transform.localPosition.x, 1.8f, 2.2f);
+		Engine.Wait (1);
+		Assert.InRange (tween.transform.localPosition.x, 1.8f, 2.2f);
+		Engine.Wait (0.25f);
+		Assert.InRange (tween.transform.localPosition.x, 0.8f, 1.2f);
+		Engine.Wait (0.75f);
+		Assert.InRange (tween.transform.localPosition.x, 1.8f, 2.2f);
+	}
 }

@@ -83,7 +83,7 @@ namespace UnityEngine {
 	public class SpriteRenderer : Renderer {
 		public Sprite sprite;
 		public Color color = Color.white;
-		internal override string Describe () { return "sprite " + (sprite == null ? "none" : sprite.name) + " " + color + " " + base.Describe (); }
+		internal override string Describe () { return ("sprite " + (sprite == null ? "none" : sprite.name) + " " + color + " " + base.Describe ()).TrimEnd (); }
 	}
 
 	public class Camera : Behaviour {
