@@ -50,8 +50,6 @@ namespace UnityEngine {
 	}
 
 	public static class Physics2D {
-		internal static HashSet<int> ignored = new HashSet<int> ();
-
 		static IEnumerable<BoxCollider2D> Boxes (int layerMask) {
 			return Object.FindObjectsOfType (typeof(BoxCollider2D)).Cast<BoxCollider2D> ().Where (b => b.enabled && (layerMask & (1 << b.gameObject.layer)) != 0);
 		}
@@ -64,9 +62,8 @@ namespace UnityEngine {
 			return new RaycastHit2D { collider = Boxes (layerMask).FirstOrDefault (b => b.Crosses (start, end)) };
 		}
 
+		/// <summary>Contacts come from the host, not from a simulation, so there is nothing to ignore.</summary>
 		public static void IgnoreLayerCollision (int layer1, int layer2, bool ignore) {
-			int key = System.Math.Min (layer1, layer2) * 32 + System.Math.Max (layer1, layer2);
-			if (ignore) ignored.Add (key); else ignored.Remove (key);
 		}
 	}
 

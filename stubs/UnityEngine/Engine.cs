@@ -244,12 +244,8 @@ namespace UnityEngine {
 			});
 		}
 
-		internal static IEnumerable<GameObject> Live () {
-			return objects.Where (g => !g.destroyed);
-		}
-
 		internal static IEnumerable<GameObject> Roots () {
-			return Live ().Where (g => g.transform.parent == null);
+			return objects.Where (g => g.transform.parent == null);
 		}
 
 		internal static IEnumerable<GameObject> Tree (GameObject go) {
@@ -264,7 +260,7 @@ namespace UnityEngine {
 		}
 
 		static List<MonoBehaviour> Behaviours () {
-			return Live ().Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToList ();
+			return objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToList ();
 		}
 
 		static void Tick (MonoBehaviour b, string method) {

@@ -47,7 +47,7 @@ namespace UnityEngine {
 		}
 
 		public static Object[] FindObjectsOfType (Type type) {
-			Component[] found = Engine.Live ().Where (g => g.activeInHierarchy).SelectMany (g => g.components).Where (type.IsInstanceOfType).ToArray ();
+			Component[] found = Engine.objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components).Where (type.IsInstanceOfType).ToArray ();
 			Array result = Array.CreateInstance (type, found.Length);
 			Array.Copy (found, result, found.Length);
 			return (Object[])result;

@@ -231,8 +231,8 @@ namespace UnityEngine {
 		public static Object Load (string path) { return Load (path, typeof(Object)); }
 
 		public static Object Load (string path, Type type) {
-			string file = Directory.Exists (Path.GetDirectoryName (Path.Combine (Root, path)))
-				? Directory.GetFiles (Path.GetDirectoryName (Path.Combine (Root, path)), Path.GetFileName (path) + ".*").FirstOrDefault () : null;
+			string dir = Path.GetDirectoryName (Path.Combine (Root, path));
+			string file = Directory.Exists (dir) ? Directory.GetFiles (dir, Path.GetFileName (path) + ".*").FirstOrDefault () : null;
 			return file == null ? null : LoadFile (file, type);
 		}
 
