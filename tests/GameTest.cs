@@ -27,6 +27,12 @@ public abstract class GameTest : EngineTest {
 		Engine.Wait (0.1f);
 	}
 
+	/// <summary>The back button, and the frame that reads it.</summary>
+	protected static void Back () {
+		Engine.Key (KeyCode.Escape);
+		Engine.Wait (0.02f);
+	}
+
 	protected static void Die () {
 		Engine.Wait (1.1f);
 		Find ("Level/Player").transform.position = new Vector3 (0, -8, 0);

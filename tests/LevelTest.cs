@@ -101,8 +101,7 @@ public class LevelTest : GameTest {
 		Die ();
 		Assert.Equal (new[]{ "heart_off", "heart_off", "heart_off" }, Children ("Game/Health"));
 		Assert.Equal ("Revive for 20 coins?", Text ("ReviveWindow/Label"));
-		Engine.Key (KeyCode.Escape);
-		Engine.Wait (0.02f);
+		Back ();
 		Assert.Null (Find ("PauseWindow"));
 		Engine.Send ("ReviveWindow", "ClickRevive");
 		Engine.Wait (0.02f);
@@ -147,8 +146,7 @@ public class LevelTest : GameTest {
 		Assert.Null (Find ("Game/Touch"));
 		Engine.Wait (3);
 		Assert.Equal ("60", Text ("Game/Time/Label"));
-		Engine.Key (KeyCode.Escape);
-		Engine.Wait (0.02f);
+		Back ();
 		Assert.Equal (1, Time.timeScale);
 		Assert.NotNull (Find ("Game/Touch"));
 		Engine.Send ("MainControl", "OnApplicationPause");

@@ -29,8 +29,7 @@ public class MenuTest : GameTest {
 		Assert.Equal ("1-1", Text ("LevelSelect/Levels/01-LevelItem/Label"));
 		Assert.Equal ("lock", Sprite ("LevelSelect/Levels/02-LevelItem"));
 		Assert.Null (Find ("LevelSelect/Chapters"));
-		Engine.Key (KeyCode.Escape);
-		Engine.Wait (0.02f);
+		Back ();
 		Assert.True (Find ("LevelSelect/Chapters/Chapter1").GetComponent<UIImageButton> ().isEnabled);
 		Assert.Equal ("6", Text ("LevelSelect/Chapters/Chapter2/NeedStar/Label"));
 		Assert.False (Find ("LevelSelect/Chapters/Chapter2").GetComponent<UIImageButton> ().isEnabled);
@@ -38,8 +37,7 @@ public class MenuTest : GameTest {
 		Assert.Null (Find ("LevelSelect/Chapters/Chapter3/NeedStar"));
 		Engine.Send ("LevelSelect/Chapters/Chapter2", "SelectChapter");
 		Assert.NotNull (Find ("LevelSelect/Chapters"));
-		Engine.Key (KeyCode.Escape);
-		Engine.Wait (0.02f);
+		Back ();
 		Assert.NotNull (Find ("Main/Start"));
 	}
 
@@ -62,11 +60,9 @@ public class MenuTest : GameTest {
 	[Fact]
 	public void WindowsAndButtonsOpenCloseRestartExitAndQuit () {
 		Boot ();
-		Engine.Key (KeyCode.Escape);
-		Engine.Wait (0.02f);
+		Back ();
 		Assert.NotNull (Find ("QuitWindow"));
-		Engine.Key (KeyCode.Escape);
-		Engine.Wait (0.02f);
+		Back ();
 		Assert.Null (Find ("QuitWindow"));
 		Engine.Send ("Main/AllLevels", "AllLevelOpen");
 		Assert.Equal (7, LevelData.ReachLevel);
@@ -82,8 +78,7 @@ public class MenuTest : GameTest {
 		Engine.Wait (0.02f);
 		Assert.Null (Find ("Level"));
 		Assert.NotNull (Find ("LevelSelect"));
-		Engine.Key (KeyCode.Escape);
-		Engine.Wait (0.02f);
+		Back ();
 		Engine.Send ("Main/Quit", "Show");
 		Engine.Send ("QuitWindow", "AppExit");
 		Assert.True (Engine.QuitRequested);
@@ -126,8 +121,7 @@ public class MenuTest : GameTest {
 		TweenPosition tween = Find ("Credit/Text").GetComponent<TweenPosition> ();
 		Assert.Equal (100 / 35f, tween.duration);
 		Assert.InRange (Find ("Credit/Text").transform.localPosition.y, 0, 150);
-		Engine.Key (KeyCode.Escape);
-		Engine.Wait (0.02f);
+		Back ();
 		Assert.NotNull (Find ("Main/Start"));
 	}
 
