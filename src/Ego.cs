@@ -112,6 +112,7 @@ public static class Ego
 
 				isReadyLevel = true;
 				GUIControl.ChangeSceneUI (SceneState.Game);
+				GUIControl.CloseAllWindow ();
 				GUIControl.ShowTouch ();
 		}
 

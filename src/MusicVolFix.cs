@@ -5,7 +5,7 @@ public class MusicVolFix : MonoBehaviour {
 	private AudioSource music;
 
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		// The volume is only applied when an AudioSource is found here.
 		music = GetComponent<AudioSource>();
 		if(music == null){

@@ -16,9 +16,19 @@ public class LevelTest : GameTest {
 		Assert.Same (Find ("Level/Player"), Ego.CameraFollow.target);
 		Engine.Wait (0.5f);
 		Assert.InRange (Camera.main.transform.position.x, -2, 2);
-		Ego.GotoLevel (3);
+		Engine.Send ("Game/Pause", "Show");
+		Engine.Send ("PauseWindow", "GoToMainScene");
+		Engine.Send ("Main/Levels", "Show");
+		Engine.Send ("LevelSelectWindow/Levels/03-LevelItem", "OnEnterLevel");
 		Engine.Wait (0.1f);
-		Assert.Equal (2, Engine.LoadedLevel);
+		Assert.Null (Find ("Level"));
+		Assert.NotNull (Find ("LevelSelectWindow"));
+		Engine.Send ("LevelSelectWindow/Levels/01-LevelItem", "OnEnterLevel");
+		Engine.Wait (0.1f);
+		Assert.NotNull (Find ("Level/Player"));
+		Assert.Null (Find ("LevelSelectWindow"));
+		Engine.Send ("MainControl", "OnApplicationPause");
+		Assert.NotNull (Find ("PauseWindow"));
 	}
 
 	[Fact]

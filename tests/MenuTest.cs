@@ -93,6 +93,7 @@ public class MenuTest : GameTest {
 		Assert.Equal (0, Find ("MenuMusic").GetComponent<AudioSource> ().volume);
 		Enter (1);
 		Assert.True (Printed ("[audio] music1"));
+		Assert.Equal (0, Find ("Game/Music").GetComponent<AudioSource> ().volume);
 		Engine.Hit ("Level/Player", "Level/Food/Coin1");
 		Assert.False (Printed ("[audio] coin"));
 		Engine.Send ("Game/Pause", "Show");
