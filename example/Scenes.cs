@@ -271,7 +271,7 @@ public static class Scenes {
 			jewel.collectAudio = Sound ("jewel");
 		}
 		for (int i = 1; i <= 2; i++) {
-			GameObject point = Make ("CheckPoint" + i, level, 15 * i, 1);
+			GameObject point = Make ("CheckPoint" + i, level, 15 * i, 0.5f);
 			SpriteRenderer flag = point.AddComponent<SpriteRenderer> ();
 			flag.sprite = Art ("checkpoint");
 			flag.color = new Color (1, 1, 1, 0.5f);

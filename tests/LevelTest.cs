@@ -97,7 +97,7 @@ public class LevelTest : GameTest {
 		Assert.Equal ("1/3", Text ("Game/Coins"));
 		Assert.NotNull (Find ("Level/Food/Coin2"));
 		Assert.Null (Find ("Level/Food/Coin1"));
-		Assert.Equal (new Vector3 (15, 1, 0), Find ("Level/Player").transform.position);
+		Assert.Equal (new Vector3 (15, 0.5f, 0), Find ("Level/Player").transform.position);
 		Engine.Hit ("Level/Player", "Level/CheckPoint2");
 		Assert.Equal (0.5f, Find ("Level/CheckPoint1").GetComponent<SpriteRenderer> ().color.a);
 	}

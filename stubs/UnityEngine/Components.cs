@@ -5,6 +5,8 @@ using System.Linq;
 namespace UnityEngine {
 	public class Collider2D : Behaviour {
 		public bool isTrigger;
+
+		internal override string Describe () { return isTrigger ? "trigger" : null; }
 	}
 
 	public class BoxCollider2D : Collider2D {

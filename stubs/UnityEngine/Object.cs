@@ -289,7 +289,9 @@ namespace UnityEngine {
 		}
 
 		internal override string Describe () {
-			return mRotation.z == 0 ? null : "rotation " + (mRotation.z % 360).ToString ("0.#");
+			string rotation = mRotation.z == 0 ? null : "rotation " + (mRotation.z % 360).ToString ("0.#");
+			string scale = mScale.x == 1 && mScale.y == 1 && mScale.z == 1 ? null : "scale " + mScale;
+			return string.Join (" ", new[]{ rotation, scale }.Where (s => s != null));
 		}
 
 		public IEnumerator GetEnumerator () {
