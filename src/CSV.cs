@@ -18,7 +18,7 @@ public class CSV
 		}
 	
 		public int Col {
-				// Column count comes from the header row; shorter rows can still throw.
+				// Column count comes from the header row; a lookup by id in a shorter row can still throw.
 				get { return dataArray [0].Length; }
 		}
 
@@ -33,7 +33,7 @@ public class CSV
 						return string.Empty;
 				}
 		
-				if (nCol >= Col) {
+				if (nCol >= dataArray [nRow].Length) {
 						return string.Empty;
 				}
 
@@ -48,7 +48,7 @@ public class CSV
 		
 				// An unknown name gives -1 and an empty result.
 				int nCol = GetColByName (strName);
-				if (nCol != -1) {
+				if (nCol != -1 && nCol < dataArray [nRow].Length) {
 						return dataArray [nRow] [nCol];
 				}
 				return string.Empty;

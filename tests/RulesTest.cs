@@ -13,6 +13,9 @@ public class RulesTest : EngineTest {
 		Assert.Equal ("", csv.GetDataByIdAndName (3, "name"));
 		Assert.Equal ("", csv.GetDataByRowAndName (3, "name"));
 		Assert.Equal ("", csv.GetDataByRowAndCol (1, 3));
+		csv = new CSV ("id,name\r\n1,a\r\n");
+		Assert.Equal ("", csv.GetDataByRowAndCol (2, 1));
+		Assert.Equal ("", csv.GetDataByRowAndName (2, "name"));
 	}
 
 	[Fact]
