@@ -111,6 +111,8 @@ public class Switcher : EgoObject {
 	/// </summary>
 	void OnReleased(){
 		if(!isPressed){
+			// Ticks started by a contact that did not press the switch stop here.
+			CancelInvoke();
 			return;
 		}
 		isPressed = false;

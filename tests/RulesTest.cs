@@ -144,6 +144,15 @@ public class RulesTest : EngineTest {
 		Engine.Leave ("Switch", "Player");
 		Engine.Wait (1.5f);
 		Assert.Empty (Engine.Lines);
+
+		press.resetTime = 4;
+		Add<Rigidbody2D> ("Stone");
+		Engine.Hit ("Switch", "Stone");
+		Engine.Leave ("Switch", "Stone");
+		Engine.Wait (4.1f);
+		Engine.Lines.Clear ();
+		Engine.Wait (2);
+		Assert.Empty (Engine.Lines);
 	}
 
 	[Fact]
