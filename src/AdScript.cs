@@ -83,8 +83,7 @@ public class AdScript : YouMiAD {
 		}
 		hasCheckUpdate = true;
 		if (HasVersionInfo) {
-			// Versions compare as text, ignoring case, not numerically.
-			if (String.Compare (ServerVersion, Ego.MainControl.CurrentVersion, true) > 0) {
+			if (CompareVersion (ServerVersion, Ego.MainControl.CurrentVersion) > 0) {
 				// The ignored version is honored only on automatic checks. A manual check always
 				// shows the dialog.
 				if(allowSkipVersion && IgnoreVersion == ServerVersion){
@@ -128,6 +127,18 @@ public class AdScript : YouMiAD {
 				Ego.ShowTipsInUiThread (Ego.Localize(LanguageInfo.NEWEST_UPDATE), (int)Ego.TipTime.TIME_SHORT);
 			}
 		}
+	}
+
+	/// <summary>
+	/// Dotted versions compare part by part as numbers, so 1.10 is newer than 1.9; others compare
+	/// as text, ignoring case.
+	/// </summary>
+	private static int CompareVersion(string a, string b){
+		Version va, vb;
+		if (Version.TryParse (a, out va) && Version.TryParse (b, out vb)) {
+			return va.CompareTo (vb);
+		}
+		return String.Compare (a, b, true);
 	}
 
 	void OnGUI(){

@@ -149,6 +149,11 @@ public class MenuTest : GameTest {
 		Engine.Send ("AdScript", "ClickToCheckVersion");
 		Engine.Wait (0.02f);
 		Assert.True (Printed ("[android] showTipsInUiThread(This is the newest version, 0)"));
+		Ego.MainControl.SetVersion ("1.9");
+		Engine.SetParam ("versioninfos", "1.10[#$#]More[#$#]1[#$#]http://example.com/app.apk");
+		Engine.Send ("AdScript", "ClickToCheckVersion");
+		Engine.Wait (0.02f);
+		Assert.True (Printed ("[android] showAlertDialog(AdScript, New version, More,"));
 	}
 
 	[Fact]
