@@ -7,8 +7,8 @@ public class EnableChildren : TriggerObject {
 	Transform[] children;
 
 	void Awake(){
-		// The list is taken in Awake and includes this object's own transform.
-		children = GetComponentsInChildren<Transform>();
+		// The list is taken in Awake, inactive children too, and includes this object's own transform.
+		children = GetComponentsInChildren<Transform>(true);
 	}
 
 	public override void TurnOn ()

@@ -179,6 +179,15 @@ public class RulesTest : EngineTest {
 	}
 
 	[Fact]
+	public void EnableChildrenTurnsOnChildrenThatStartInactive () {
+		GameObject gem = new GameObject ("Gem");
+		gem.transform.parent = new GameObject ("Bonus").transform;
+		gem.SetActive (false);
+		gem.transform.parent.gameObject.AddComponent<EnableChildren> ().TurnOn ();
+		Assert.True (gem.activeSelf);
+	}
+
+	[Fact]
 	public void EgoTweenPositionPingPongSwapsEndsEachLeg () {
 		EgoTweenPosition tween = Sleeping<EgoTweenPosition> ("Slider");
 		tween.targetPos = new Vector3 (4, 0, 0);

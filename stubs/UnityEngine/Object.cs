@@ -118,8 +118,8 @@ namespace UnityEngine {
 			return GetComponentsInChildren<T> ().FirstOrDefault ();
 		}
 
-		public T[] GetComponentsInChildren<T> () where T : Component {
-			return Engine.Tree (this).Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<T> ()).ToArray ();
+		public T[] GetComponentsInChildren<T> (bool includeInactive = false) where T : Component {
+			return Engine.Tree (this).Where (g => includeInactive || g.activeInHierarchy).SelectMany (g => g.components.OfType<T> ()).ToArray ();
 		}
 
 		public Collider2D collider2D { get { return GetComponent<Collider2D> (); } }
@@ -179,7 +179,7 @@ namespace UnityEngine {
 		public T GetComponent<T> () where T : Component { return go.GetComponent<T> (); }
 		public T[] GetComponents<T> () where T : Component { return go.GetComponents<T> (); }
 		public T GetComponentInChildren<T> () where T : Component { return go.GetComponentInChildren<T> (); }
-		public T[] GetComponentsInChildren<T> () where T : Component { return go.GetComponentsInChildren<T> (); }
+		public T[] GetComponentsInChildren<T> (bool includeInactive = false) where T : Component { return go.GetComponentsInChildren<T> (includeInactive); }
 		public bool CompareTag (string tag) { return go.CompareTag (tag); }
 		public void SendMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage (methodName, value, options); }
 		public void SendMessage (string methodName, SendMessageOptions options) { go.SendMessage (methodName, options); }
