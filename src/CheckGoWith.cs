@@ -34,7 +34,7 @@ public class CheckGoWith : MonoBehaviour
 						checkPos = transform.position;
 						// Without a GroundCheck child, the check point is taken at the bottom edge
 						// of the collider.
-						checkPos.y -= curCollider.center.y + curCollider.size.y / 2;
+						checkPos.y += curCollider.center.y - curCollider.size.y / 2;
 				}
 				
 				Collider2D collider = Physics2D.OverlapCircle (checkPos, Config.checkGroundRadius, 1 << LayerMask.NameToLayer ("Band"));

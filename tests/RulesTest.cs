@@ -188,6 +188,17 @@ public class RulesTest : EngineTest {
 	}
 
 	[Fact]
+	public void CheckGoWithRidesTheBandUnderTheBottomOfItsBox () {
+		GameObject band = new GameObject ("Band") { tag = "Band", layer = LayerMask.NameToLayer ("Band") };
+		band.AddComponent<BoxCollider2D> ();
+		CheckGoWith crate = Add<CheckGoWith> ("Crate");
+		crate.GetComponent<BoxCollider2D> ().center = new Vector2 (0, 1);
+		crate.transform.position = new Vector3 (0, -0.5f, 0);
+		Engine.Frame ();
+		Assert.Equal (band.transform, crate.transform.parent);
+	}
+
+	[Fact]
 	public void EgoTweenPositionPingPongSwapsEndsEachLeg () {
 		EgoTweenPosition tween = Sleeping<EgoTweenPosition> ("Slider");
 		tween.targetPos = new Vector3 (4, 0, 0);
