@@ -39,6 +39,7 @@ public class MovieClip : MonoBehaviour {
 		sprite = GetComponent<SpriteRenderer>();
 		startFrame = (startIndex==-1)?0:startIndex;
 		endFrame = (endIndex==-1)?sprites.Length-1:endIndex;
+		index = isReverse?endFrame:startFrame;
 	}
 
 	public void Play(){
@@ -70,12 +71,12 @@ public class MovieClip : MonoBehaviour {
 
 	void GotoFrame(int frame){
 		if(isReverse){
-			// Reverse non-loop play also lands on endFrame when it stops.
+			// Reverse non-loop play holds the start frame and stops.
 			if(frame < startFrame){
 				if(isLoop){
 					frame = endFrame;
 				} else {
-					frame = endFrame;
+					frame = startFrame;
 					Pause();
 				}
 			}

@@ -160,18 +160,23 @@ public class RulesTest : EngineTest {
 		MovieClip loop = Sleeping<MovieClip> ("Loop");
 		MovieClip once = Sleeping<MovieClip> ("Once");
 		MovieClip back = Sleeping<MovieClip> ("Back");
-		foreach (MovieClip clip in new[]{ loop, once, back }) {
+		MovieClip from = Sleeping<MovieClip> ("From");
+		foreach (MovieClip clip in new[]{ loop, once, back, from }) {
 			clip.folderName = "Enemy";
 			clip.delay = 0.1f;
 			clip.isLoop = clip == loop;
 			clip.isReverse = clip == back;
+			clip.startIndex = clip == from ? 2 : -1;
 			clip.gameObject.SetActive (true);
 		}
-		Engine.Wait (0.31f);
+		Engine.Wait (0.06f);
+		Assert.Equal ("walk2", from.GetComponent<SpriteRenderer> ().sprite.name);
+		Engine.Wait (0.26f);
 		Assert.Equal ("walk3", loop.GetComponent<SpriteRenderer> ().sprite.name);
-		Assert.Equal ("walk3", back.GetComponent<SpriteRenderer> ().sprite.name);
-		Assert.False (back.IsPlaying);
+		Assert.Equal ("walk0", back.GetComponent<SpriteRenderer> ().sprite.name);
 		Engine.Wait (0.1f);
+		Assert.Equal ("walk0", back.GetComponent<SpriteRenderer> ().sprite.name);
+		Assert.False (back.IsPlaying);
 		Assert.Equal ("walk0", loop.GetComponent<SpriteRenderer> ().sprite.name);
 		Assert.Equal ("walk3", once.GetComponent<SpriteRenderer> ().sprite.name);
 		Assert.True (loop.IsPlaying);
