@@ -76,9 +76,7 @@ public class TweenDisAppear : MonoBehaviour
 	public void ResetState(bool resetPos = false)
 	{
 		sprite.color = spColor;
-		// Playback starts from the gamma-space form of the original colour, while the renderer is
-		// first reset to the original itself.
-		curColor = spColor.gamma;
+		curColor = spColor;
 
 		if(resetPos)
 		{

@@ -57,10 +57,6 @@ namespace UnityEngine {
 		public static Color yellow { get { return new Color (1, 0.92f, 0.016f); } }
 		public static Color white { get { return new Color (1, 1, 1); } }
 
-		public Color gamma {
-			get { return new Color (Mathf.Pow (r, 1 / 2.2f), Mathf.Pow (g, 1 / 2.2f), Mathf.Pow (b, 1 / 2.2f), a); }
-		}
-
 		public override string ToString () { return string.Format ("RGBA({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", r, g, b, a); }
 	}
 
@@ -81,7 +77,6 @@ namespace UnityEngine {
 		public static float Abs (float f) { return Math.Abs (f); }
 		public static int Max (int a, int b) { return Math.Max (a, b); }
 		public static int Min (int a, int b) { return Math.Min (a, b); }
-		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
 	}
 
 	public static class Random {
