@@ -53,7 +53,7 @@ public class CountTime : MonoBehaviour {
 		currentTime += inversion?-countSpeed:countSpeed;
 		bool finish = false;
 		// Counting up has no limit and never finishes.
-		if(inversion && currentTime<0){
+		if(inversion && currentTime<=0){
 			currentTime = 0;
 			finish = true;
 			Stop();
