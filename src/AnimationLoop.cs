@@ -28,7 +28,7 @@ public class AnimationLoop : TriggerObject {
 		{
 				base.TurnOn ();
 				// The open sound plays only while visible, so off-screen loops stay silent.
-				if (openClip != null && isVisbile) {
+				if (openClip != null && isVisible) {
 						Ego.PlayAudio(openClip, clipVolume);
 				}
 				UpdateState ();

@@ -57,7 +57,7 @@ public class Crack : TriggerObject {
 		void SetCrack() {
 				shake.enabled = false;
 				// Disables own and child colliders so the player drops through.
-				SetColliderTrigger (true);
+				SetCollidersDisabled (true);
 				isCrack = true;
 				lastTime = Time.time;
 				disappear.Stop ();
@@ -70,16 +70,15 @@ public class Crack : TriggerObject {
 
 		void ReBorn() {
 				shake.Reset ();
-				SetColliderTrigger (false);
+				SetCollidersDisabled (false);
 				isCrack = false;
 				// Restores the visuals that the disappear tween faded out.
 				disappear.ResetState (true);
 				disappear.Stop ();
 		}
 
-		private void SetColliderTrigger (bool state)
+		private void SetCollidersDisabled (bool state)
 		{		
-				// True disables colliders, false enables them; the name reads inverted.
 				if (collider2D) {
 						collider2D.enabled = !state;
 				}

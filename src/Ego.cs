@@ -268,9 +268,9 @@ public static class Ego
 				YouMiADSDK.ShowAlertDialog (goName, title, message, positiveLabel, neutralLabel, negativeLabel, positiveHandle, neutralHandle, negativeHandle);
 		}
 	
-		public static void ShowTipsInUiThread (string message, int duartion)
+		public static void ShowTipsInUiThread (string message, int duration)
 		{
-				YouMiADSDK.ShowTipsInUiThread (message, duartion);
+				YouMiADSDK.ShowTipsInUiThread (message, duration);
 				Debug.Log("【系统提示】：" + message);
 		}
 	

@@ -79,12 +79,12 @@ public static class LevelData {
 	
 	private static void SaveFile(){
 		
-		ArrayList ss = new ArrayList ();
+		ArrayList vos = new ArrayList ();
 		foreach(LevelVO vo in levelVos.Values){
-			ss.Add(vo.ToString());
+			vos.Add(vo.ToString());
 		}
 		// Only the levels and reachLevel keys are set; no PlayerPrefs.Save call is made here.
-		string voList = string.Join ("|", (string[])ss.ToArray (typeof(string)));
+		string voList = string.Join ("|", (string[])vos.ToArray (typeof(string)));
 		PlayerPrefs.SetString ("levels", voList);
 		PlayerPrefs.SetInt ("reachLevel", reachLevel);
 	}
@@ -139,9 +139,9 @@ public static class LevelData {
 	
 	//是否符合章节开启条件
 	public static int GetChapterState(int chapter){
-		string needStarStr = GetChapterConfig (chapter, "isOpen");
+		string isOpenStr = GetChapterConfig (chapter, "isOpen");
 		int state = ChapterState.NotOpened;
-		if(!string.IsNullOrEmpty(needStarStr)){
+		if(!string.IsNullOrEmpty(isOpenStr)){
 			bool isOpen = GetChapterIsOpen(chapter);
 			int needStar = int.Parse(GetChapterConfig (chapter, "needStar"));
 			int totalStar = LevelData.TotalStar;

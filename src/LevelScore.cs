@@ -121,7 +121,7 @@ public class LevelScore : MonoBehaviour {
 	/// Each death costs one life; with lives left the player respawns after one second, otherwise
 	/// the revive window opens.
 	/// </summary>
-	public void PlaerDead(){
+	public void PlayerDead(){
 		Freezing ();
 		curHealth--;
 		UpdateHealth ();

@@ -71,9 +71,9 @@ public class LevelSelectUI : MonoBehaviour {
 	/// <summary>
 	/// True shows the chapter list, false the level list; both paths fade the camera in.
 	/// </summary>
-	private void UpdateUI(bool _isChapte){
+	private void UpdateUI(bool isChapter){
 		Ego.CameraFadeIn (0.5f);
-		isChapterStep = _isChapte;
+		isChapterStep = isChapter;
 		if (isChapterStep) {
 			levelList.gameObject.SetActive (false);
 			chapterList.SetActive(true);

@@ -16,10 +16,10 @@ public class ParallaxScroll : MonoBehaviour {
 		
 		// Both layers follow one offset at different rates, e.g. offset 10 moves the background
 		// 0.2 and the foreground 0.6 texture units.
-		float obgSpeed = offset * backgroundSpeed;
+		float backSpeed = offset * backgroundSpeed;
 		float foreSpeed = offset * foregroundSpeed;
 		
-		background.material.mainTextureOffset = new Vector2 (obgSpeed, 0);
+		background.material.mainTextureOffset = new Vector2 (backSpeed, 0);
 		foreground.material.mainTextureOffset = new Vector2 (foreSpeed, 0);
 	}
 }

@@ -234,7 +234,7 @@ public class Player : MonoBehaviour {
 		dead = true;
 		animator.SetTrigger("dead");
 		// The dead flag makes sure the score hears of a death only once.
-		GUIControl.Score.PlaerDead();
+		GUIControl.Score.PlayerDead();
 		rigidbody2D.isKinematic = true;
 	}
 

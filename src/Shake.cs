@@ -10,7 +10,7 @@ public class Shake : MonoBehaviour {
 	public Vector3 amplitude = new Vector3(0.05f,0,0);
 
 	//开始位置
-	private Vector3 orignalPos;
+	private Vector3 originalPos;
 
 	private Vector3 currentPos;
 
@@ -21,7 +21,7 @@ public class Shake : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// The shake jitters around the position taken at Start.
-		orignalPos = transform.position;
+		originalPos = transform.position;
 	}
 	
 	// Update is called once per frame
@@ -55,9 +55,9 @@ public class Shake : MonoBehaviour {
 		// A new random offset is picked at most once per shakeSpeed seconds, e.g. 0.1 gives about
 		// ten jumps a second.
 		if(enabled && Time.time-lastTime>=shakeSpeed){
-			float x = Random.Range(orignalPos.x-amplitude.x,orignalPos.x+amplitude.x);
-			float y = Random.Range(orignalPos.y-amplitude.y,orignalPos.y+amplitude.y);
-			float z = Random.Range(orignalPos.z-amplitude.z,orignalPos.z+amplitude.z);
+			float x = Random.Range(originalPos.x-amplitude.x,originalPos.x+amplitude.x);
+			float y = Random.Range(originalPos.y-amplitude.y,originalPos.y+amplitude.y);
+			float z = Random.Range(originalPos.z-amplitude.z,originalPos.z+amplitude.z);
 			currentPos.x = x;
 			currentPos.y = y;
 			currentPos.z = z;
@@ -67,7 +67,7 @@ public class Shake : MonoBehaviour {
 	}
 
 	public void Reset(){
-		transform.position = orignalPos;
+		transform.position = originalPos;
 		StopSound();
 	}
 }

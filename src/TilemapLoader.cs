@@ -14,7 +14,7 @@ public class Tilemap
 		public int version;
 		public TilemapLayer[] _layers;
 		public string orientation;
-		public Dictionary<string,string> preperties;
+		public Dictionary<string,string> properties;
 		public TilemapTileset[] tilesets;
 
 		public TilemapLayer[] layers {

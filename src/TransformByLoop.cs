@@ -108,7 +108,7 @@ public class TransformByLoop : TriggerObject {
 		curStartPoint = transform.position;
 		curTargetPoint = moveToMax ? maxPoint : minPoint;
 		isPause = false;
-		if(isVisbile){
+		if(isVisible){
 			AudioClip runClip;
 			if(moveToMax){
 				runClip = swapClip ? toOriginalPosClip : toTargetPosClip;

@@ -7,7 +7,7 @@ public class TriggerObject : EgoObject
 {
 
 	protected bool isTurnOn;
-	protected bool isVisbile;
+	protected bool isVisible;
 
 	public virtual void TurnOn()
 	{
@@ -24,12 +24,12 @@ public class TriggerObject : EgoObject
 	/// </summary>
 	void OnBecameVisible()
 	{
-		isVisbile = true;
+		isVisible = true;
 	}
 	
 	void OnBecameInvisible()
 	{
-		isVisbile = false;
+		isVisible = false;
 	}
 
 }

@@ -24,7 +24,7 @@ public class YouMiAD : MonoBehaviour
 			BannerSwitch();
 			break;
 		case "recieve":
-			BannerRevieve();
+			BannerReceive();
 			break;
 		case "fail":
 			BannerFail();
@@ -148,7 +148,7 @@ public class YouMiAD : MonoBehaviour
 
 	}
 	
-	protected virtual void BannerRevieve()
+	protected virtual void BannerReceive()
 	{
 
 	}

@@ -85,11 +85,11 @@ public static class YouMiADSDK
 		return true;
 	}
 	
-	public static void ShowTipsInUiThread(string str, int duartion)
+	public static void ShowTipsInUiThread(string str, int duration)
 	{
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			YouMiAdForAndroid.GetInstance().ShowTipsInUiThread(str, duartion);
+			YouMiAdForAndroid.GetInstance().ShowTipsInUiThread(str, duration);
 		}
 		else if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{

@@ -60,9 +60,9 @@ public class YouMiAdForAndroid
 		return mJo.Call<bool>("closeSpot", type);
 	}
 	
-	public void ShowTipsInUiThread(string str, int duartion)
+	public void ShowTipsInUiThread(string str, int duration)
 	{
-		mJo.Call("showTipsInUiThread", str, duartion);
+		mJo.Call("showTipsInUiThread", str, duration);
 	}
 	
 	public void ShowOffers()
