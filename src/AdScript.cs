@@ -10,12 +10,9 @@ public class AdScript : YouMiAD {
 
 	// Use this for initialization
 	void Awake () {
-		string pid = string.Empty;
-		string appSecret = string.Empty;
+		string pid = "YOUR_APP_ID";
+		string appSecret = "YOUR_APP_SECRET";
 
-        pid = "YOUR_APP_ID";
-        appSecret = "YOUR_APP_SECRET";
-    	    
 		base.InitSDK (pid, appSecret, false);
 	    YouMiADSDK.showAd = true;
 

@@ -35,7 +35,6 @@ public class Caterpillar : Enemy {
 		public override void Saved ()
 		{
 				base.Saved ();
-				return;
 		}
 
 		/// <summary>

@@ -33,8 +33,7 @@ public class ChapterItem : MonoBehaviour {
 		if(isOpen){
 			// needStar must parse as an integer or this throws.
 			int needStar = int.Parse(LevelData.GetChapterConfig(chapter,"needStar"));
-			int currentTotalStar = LevelData.TotalStar;
-			isStarEnough = (currentTotalStar>=needStar)?true:false;
+			isStarEnough = LevelData.TotalStar>=needStar;
 			needStarObject.SetActive(!isStarEnough);
 			if(!isStarEnough){
 				needStarLabel.text = needStar.ToString();
@@ -42,7 +41,7 @@ public class ChapterItem : MonoBehaviour {
 		} else {
 			needStarObject.SetActive(false);
 		}
-		button.isEnabled = (isOpen && isStarEnough)?true:false;
+		button.isEnabled = isOpen && isStarEnough;
 		comingsoon.SetActive(!isOpen);
 	}
 

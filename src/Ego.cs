@@ -82,7 +82,7 @@ public static class Ego
 		}
 
 		public static bool IsSameCheckPoint(GameObject checkPointObject) {
-				return currentPointObject != null ? currentPointObject.Equals(checkPointObject) : false;
+				return currentPointObject != null && currentPointObject.Equals(checkPointObject);
 		}
 
 		public static void ReplayFromCheckPoint ()

@@ -79,8 +79,7 @@ public static class GUIControl {
 				currentWindow = name;
 			}
 			if(!name.Equals(WindowState.None)){
-				GameObject win = TotalWindow[(int)name];
-				win.SetActive(show);
+				TotalWindow[(int)name].SetActive(show);
 			}
 		}
 	}

@@ -119,7 +119,7 @@ public static class LevelData {
 	public static string GetLevelTitle(int id){
 		int chapter = GetChapterByLevel (id);
 		string level = GetLevelConfig (id,"level");
-		return chapter.ToString() + "-" + level.ToString();
+		return chapter + "-" + level;
 	}
 	
 	public static int GetChapterByLevel(int id){
@@ -144,8 +144,7 @@ public static class LevelData {
 		if(!string.IsNullOrEmpty(isOpenStr)){
 			bool isOpen = GetChapterIsOpen(chapter);
 			int needStar = int.Parse(GetChapterConfig (chapter, "needStar"));
-			int totalStar = LevelData.TotalStar;
-			bool enough = totalStar >= needStar;
+			bool enough = TotalStar >= needStar;
 			if(isOpen){
 				state = EgoTool.BitAdd(state, ChapterState.Opened);
 			}

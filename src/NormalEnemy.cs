@@ -111,12 +111,10 @@ public class NormalEnemy : TriggerObject {
 	}
 	
 	private void UpdateColor(){
-		int lenth = treadColor.Length;
 		// Colour changes only while an entry exists for the current hit count, so a short or empty
 		// array keeps the last tint.
-		if (curTreadTime < lenth) {
-			Color someColor = treadColor[curTreadTime];
-			normal.SpriteColor = someColor;
+		if (curTreadTime < treadColor.Length) {
+			normal.SpriteColor = treadColor[curTreadTime];
 		}
 	}
 	

@@ -208,14 +208,12 @@ public class Player : MonoBehaviour {
 		Vector2 lineEnd = groundCheck.position + new Vector3(0,-1,0);
 
 		UnityEngine.Debug.DrawLine(lineStart,lineEnd);
-		bool croosHitGround;
-		bool ignoreCollider;
+		bool lineHitsBand;
 		// Band platforms collide only while a 1-unit line down from the feet touches them, so the
 		// player passes up through a band from below and lands on it from above.
 		foreach(string band in bandLayers){
-			croosHitGround = (bool)Physics2D.Linecast(lineStart,lineEnd,1 << LayerMask.NameToLayer(band));
-			ignoreCollider = !croosHitGround;
-			Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("Player"),LayerMask.NameToLayer(band),ignoreCollider);
+			lineHitsBand = Physics2D.Linecast(lineStart,lineEnd,1 << LayerMask.NameToLayer(band));
+			Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("Player"),LayerMask.NameToLayer(band),!lineHitsBand);
 		}
 		
 		animator.SetBool("grounded",grounded);

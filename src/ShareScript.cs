@@ -64,7 +64,7 @@ public class ShareScript : MonoBehaviour {
 		content["content"] =  contentStr;
 		content["description"] =  contentStr;
 		content["url"] =  shareUrl;
-		content["type"] = Convert.ToString(2);
+		content["type"] = "2";
 
 		currentStr = "start share" + MiniJsonExtensions.toJson(content);
 		
@@ -83,7 +83,7 @@ public class ShareScript : MonoBehaviour {
 		content["content"] =  contentStr;
 		content["description"] =  contentStr;
 		content["url"] =  shareUrl;
-		content["type"] = Convert.ToString(2);
+		content["type"] = "2";
 
 		currentStr = "start share" + MiniJsonExtensions.toJson(content);
 		

@@ -145,7 +145,7 @@ public class Switcher : EgoObject {
 	}
 
 	void OnObjectTrigger(TriggerObject[] triggers,bool turnOn){
-		for(int a = triggers.Length,i = 0;i < a;i ++){
+		for(int i = 0;i < triggers.Length;i ++){
 			TriggerObject trigger = triggers[i];		
 			if(turnOn){
 				trigger.TurnOn();

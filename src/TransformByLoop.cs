@@ -62,10 +62,8 @@ public class TransformByLoop : TriggerObject {
 	/// 重置到原始位置
 	/// </summary>
 	void ResetToOriginal(){
-		Vector3 pos = transform.position;
 		// originalPos sets the start along the path: 0.5 is halfway from min to max.
-		pos = minPoint + (maxPoint - minPoint) * originalPos;
-		transform.position = pos;
+		transform.position = minPoint + (maxPoint - minPoint) * originalPos;
 	}
 
 	void Flip(){
@@ -171,20 +169,19 @@ public class TransformByLoop : TriggerObject {
 
 	void FixedUpdate(){
 		if(!isPause){
-			Vector3 targetPos = curTargetPoint;
 			// Each physics step adds the ratio to the Lerp factor: at 0.01 the trip takes 100
 			// steps, whatever its length.
 			tweenTime += moveToMax ? moveRatioMax : moveRatioMin;
 			tweenTime = Mathf.Clamp01(tweenTime);
 
 			Vector3 newPoint = curStartPoint;
-			newPoint.x = Mathf.Lerp(newPoint.x,targetPos.x,tweenTime);
-			newPoint.y = Mathf.Lerp(newPoint.y,targetPos.y,tweenTime);
-			newPoint.z = Mathf.Lerp(newPoint.z,targetPos.z,tweenTime);
+			newPoint.x = Mathf.Lerp(newPoint.x,curTargetPoint.x,tweenTime);
+			newPoint.y = Mathf.Lerp(newPoint.y,curTargetPoint.y,tweenTime);
+			newPoint.z = Mathf.Lerp(newPoint.z,curTargetPoint.z,tweenTime);
 			transform.position = newPoint;
 
 			//到达目的
-			if(Vector3.Distance(targetPos,transform.position) <= 0.01f){
+			if(Vector3.Distance(curTargetPoint,transform.position) <= 0.01f){
 				PauseRun();
 				//延时
 				float delayTime = moveToMax ? delayWhenArriveMax : delayWhenArriveMin;

@@ -85,8 +85,7 @@ public class TriggerControll : TriggerObject
 		int len = turnOns.Length;
 		for(int i = 0;i<len;i++)
 		{
-			TriggerObject temp = turnOns[i];
-			temp.TurnOn();
+			turnOns[i].TurnOn();
 		}
 		
 		// auto close
@@ -103,8 +102,7 @@ public class TriggerControll : TriggerObject
 		int len = turnOffs.Length;
 		for(int i = 0;i<len;i++)
 		{
-			TriggerObject temp = turnOffs[i];
-			temp.TurnOff();
+			turnOffs[i].TurnOff();
 		}
 	}
 	
@@ -114,8 +112,7 @@ public class TriggerControll : TriggerObject
 		int len = turnOns.Length;
 		for(int i = 0;i<len;i++)
 		{
-			TriggerObject temp = turnOns[i];
-			temp.TurnOff();
+			turnOns[i].TurnOff();
 		}
 	}
 

@@ -90,8 +90,7 @@ public class YouMiAD : MonoBehaviour
 	{
 		// Missing keys give an empty string, so callers cannot tell a missing key from an empty
 		// value.
-		string value = ContainsServerConfig(key) ? serverConfigs[key] : string.Empty;
-		return value;
+		return ContainsServerConfig(key) ? serverConfigs[key] : string.Empty;
 	}
 
 	public bool ContainsServerConfig(string key)
